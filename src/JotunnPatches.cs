@@ -49,6 +49,7 @@ internal class JotunnPatches
 			PrefabManager.OnVanillaPrefabsAvailable += AddMerchantItems;
 			PrefabManager.OnVanillaPrefabsAvailable += AddMushrooms;
 			PrefabManager.OnVanillaPrefabsAvailable += AddBandage;
+			PrefabManager.OnVanillaPrefabsAvailable += EditResist;
 			// These three handlers need ObjectDB and the mead prefab to exist. Each handler except
 			// AddStatus unsubscribes itself in its finally block, so it runs once.
 			PrefabManager.OnPrefabsRegistered += AddWineBeer;
