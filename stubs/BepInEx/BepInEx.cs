@@ -11,17 +11,12 @@ namespace BepInEx
 	[AttributeUsage(AttributeTargets.Class)]
 	public class BepInPlugin : Attribute
 	{
-		public string GUID { get; }
-
 		public string Name { get; }
 
-		public string Version { get; }
-
+		// The id and version matter to the loader's ordering, which the example leaves out.
 		public BepInPlugin(string GUID, string Name, string Version)
 		{
-			this.GUID = GUID;
 			this.Name = Name;
-			this.Version = Version;
 		}
 	}
 

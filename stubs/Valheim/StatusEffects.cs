@@ -52,13 +52,11 @@ public class HitData
 		Blunt,
 		Slash,
 		Pierce,
-		Fire,
 		Frost
 	}
 
 	public enum DamageModifier
 	{
-		Normal,
 		Resistant,
 		VeryResistant
 	}
