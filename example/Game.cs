@@ -23,7 +23,7 @@ public static class Game
 		LoadWorld();
 	}
 
-	public static void StartGame()
+	private static void StartGame()
 	{
 		ObjectDB db = new GameObject("_GameMain").AddComponent<ObjectDB>();
 		StatusEffect softDeath = Effect<StatusEffect>("SoftDeath", 0f);
@@ -51,7 +51,7 @@ public static class Game
 	}
 
 	// BepInEx's part: each plugin class in the mod's assembly is added to a game object, so that its Awake runs.
-	public static void LoadPlugins(string pluginPath)
+	private static void LoadPlugins(string pluginPath)
 	{
 		Paths.PluginPath = pluginPath;
 		GameObject manager = new GameObject("BepInEx_Manager");
