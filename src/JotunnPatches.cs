@@ -766,12 +766,14 @@ internal class JotunnPatches
 				Description = "grass come back!"
 			}));
 		}
-		catch (Exception)
+		catch (Exception message)
 		{
+			ZLog.LogError("error adding mushrooms");
+			ZLog.LogError(message);
 		}
 		finally
 		{
-			// The handler is unsubscribed even after a swallowed exception, so it runs once.
+			// The handler is unsubscribed even after a logged exception, so it runs once.
 			PrefabManager.OnVanillaPrefabsAvailable -= AddMushrooms;
 		}
 	}
@@ -2132,11 +2134,12 @@ internal class JotunnPatches
 				}
 			}));
 		}
-		catch (Exception)
+		catch (Exception message)
 		{
-			// Only a fixed message is logged here. The recipes added before the failure stay
-			// registered, and the ones after it are skipped.
+			// The recipes added before the failure stay registered, and the ones after it are
+			// skipped.
 			ZLog.LogError("error AddMerchantItems");
+			ZLog.LogError(message);
 		}
 		finally
 		{
@@ -2942,11 +2945,10 @@ internal class JotunnPatches
 
 			ItemManager.Instance.AddItem(new CustomItem("vDalraro-Rp-irontower", "ShieldIronTower", config4));
 		}
-		catch (Exception)
+		catch (Exception message)
 		{
-			// This message names a different item than the shields this block adds. Any shield
-			// error is reported under that text.
-			ZLog.LogError("error adding item_BlackArmorTrollLeatherChest");
+			ZLog.LogError("error adding stone arrows and shields");
+			ZLog.LogError(message);
 		}
 
 		try
