@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Jotunn.Configs;
 using Jotunn.Entities;
@@ -76,74 +75,68 @@ internal class JotunnPatches
 		{
 			return;
 		}
-		StatusEffect statusEffect = ObjectDB.instance.GetStatusEffect("SoftDeath".GetStableHashCode());
+		StatusEffect softDeath = ObjectDB.instance.GetStatusEffect("SoftDeath".GetStableHashCode());
 		// If "SoftDeath" is missing, neither effect is created, but the Handcuffs step below still
 		// runs.
-		if ((bool)statusEffect)
+		if ((bool)softDeath)
 		{
-			SE_Stats sE_Stats = ScriptableObject.CreateInstance<SE_Stats>();
-			sE_Stats.m_icon = statusEffect.m_icon;
-			sE_Stats.m_name = "Wounded";
-			sE_Stats.name = "Wounded";
+			SE_Stats wounded = ScriptableObject.CreateInstance<SE_Stats>();
+			wounded.m_icon = softDeath.m_icon;
+			wounded.m_name = "Wounded";
+			wounded.name = "Wounded";
 			// 1800 seconds is 30 minutes. The -0.1 speed modifier gives a 10% slowdown for that
 			// time.
-			sE_Stats.m_ttl = 1800f;
-			sE_Stats.m_repeatInterval = 0f;
-			sE_Stats.m_speedModifier = -0.1f;
-			ItemManager.Instance.AddStatusEffect(new CustomStatusEffect(sE_Stats, fixReference: false));
-			SE_Stats sE_Stats2 = ScriptableObject.CreateInstance<SE_Stats>();
-			sE_Stats2.m_icon = statusEffect.m_icon;
-			sE_Stats2.m_name = "Panic";
-			sE_Stats2.name = "Panic";
+			wounded.m_ttl = 1800f;
+			wounded.m_repeatInterval = 0f;
+			wounded.m_speedModifier = -0.1f;
+			ItemManager.Instance.AddStatusEffect(new CustomStatusEffect(wounded, fixReference: false));
+			SE_Stats panic = ScriptableObject.CreateInstance<SE_Stats>();
+			panic.m_icon = softDeath.m_icon;
+			panic.m_name = "Panic";
+			panic.name = "Panic";
 			// The effect lasts 30 seconds with a tick every second and 5 health per tick. That
 			// gives about 30 × 5 = 150 health in total, plus 300 carry weight while it is active.
-			sE_Stats2.m_ttl = 30f;
-			sE_Stats2.m_repeatInterval = 0f;
-			sE_Stats2.m_tickInterval = 1f;
-			sE_Stats2.m_healthPerTick = 5f;
-			sE_Stats2.m_addMaxCarryWeight = 300f;
+			panic.m_ttl = 30f;
+			panic.m_repeatInterval = 0f;
+			panic.m_tickInterval = 1f;
+			panic.m_healthPerTick = 5f;
+			panic.m_addMaxCarryWeight = 300f;
 			// Blunt, pierce and slash are each set to VeryResistant for the length of Panic. Fire,
 			// frost and the other damage types are left unchanged.
-			List<HitData.DamageModPair> list = sE_Stats2.m_mods;
-			HitData.DamageModPair damageModPair = new HitData.DamageModPair
+			panic.m_mods.Add(new HitData.DamageModPair
 			{
 				m_modifier = HitData.DamageModifier.VeryResistant,
 				m_type = HitData.DamageType.Blunt
-			};
-			list.Add(damageModPair);
-			List<HitData.DamageModPair> list2 = sE_Stats2.m_mods;
-			HitData.DamageModPair damageModPair2 = new HitData.DamageModPair
+			});
+			panic.m_mods.Add(new HitData.DamageModPair
 			{
 				m_modifier = HitData.DamageModifier.VeryResistant,
 				m_type = HitData.DamageType.Pierce
-			};
-			list2.Add(damageModPair2);
-			List<HitData.DamageModPair> list3 = sE_Stats2.m_mods;
-			HitData.DamageModPair damageModPair3 = new HitData.DamageModPair
+			});
+			panic.m_mods.Add(new HitData.DamageModPair
 			{
 				m_modifier = HitData.DamageModifier.VeryResistant,
 				m_type = HitData.DamageType.Slash
-			};
-			list3.Add(damageModPair3);
-			ItemManager.Instance.AddStatusEffect(new CustomStatusEffect(sE_Stats2, fixReference: false));
+			});
+			ItemManager.Instance.AddStatusEffect(new CustomStatusEffect(panic, fixReference: false));
 		}
 		// GetItem returns null when AddBandage did not register Handcuffs, for example when its
 		// prefab was not in the bundle. In that case nothing more is done.
-		CustomItem item = ItemManager.Instance.GetItem("Handcuffs");
-		if (item == null)
+		CustomItem handcuffs = ItemManager.Instance.GetItem("Handcuffs");
+		if (handcuffs == null)
 		{
 			return;
 		}
 		// The item's attack applies the vanilla "Harpooned" effect to whatever it hits. If that
 		// effect is missing, only an error is logged and the item keeps its own attack effect.
-		StatusEffect statusEffect2 = ObjectDB.instance.GetStatusEffect("Harpooned".GetStableHashCode());
-		if (!statusEffect2)
+		StatusEffect harpooned = ObjectDB.instance.GetStatusEffect("Harpooned".GetStableHashCode());
+		if (!harpooned)
 		{
 			ZLog.LogError("didn't find harpooned");
 		}
 		else
 		{
-			item.ItemDrop.m_itemData.m_shared.m_attackStatusEffect = statusEffect2;
+			handcuffs.ItemDrop.m_itemData.m_shared.m_attackStatusEffect = harpooned;
 		}
 	}
 
