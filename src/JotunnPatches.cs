@@ -151,138 +151,137 @@ internal class JotunnPatches
 		{
 			// This throws if "MeadTasty" is absent. The catch below logs the error, and every item
 			// after the failing line is skipped.
-			ItemDrop component = PrefabManager.Instance.GetPrefab("MeadTasty").GetComponent<ItemDrop>();
+			ItemDrop meadTasty = PrefabManager.Instance.GetPrefab("MeadTasty").GetComponent<ItemDrop>();
 			// The "as" cast yields null when the mead's effect is not an SE_Stats. In that case
 			// the field assignments inside the if are skipped.
-			SE_Stats sE_Stats = UnityEngine.Object.Instantiate(component.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
-			if (!object.Equals(sE_Stats, null))
+			SE_Stats tipsy = UnityEngine.Object.Instantiate(meadTasty.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
+			if (!object.Equals(tipsy, null))
 			{
 				// The Unity object name and m_name differ here. The lookup by hash elsewhere uses
 				// the object name, while m_name is the text players see.
-				sE_Stats.name = "se_alcohol";
-				sE_Stats.m_cooldown = 3f;
-				sE_Stats.m_name = "Tipsy";
-				sE_Stats.m_tooltip = "Alcohol is great!";
-				sE_Stats.m_healthOverTime = 0f;
+				tipsy.name = "se_alcohol";
+				tipsy.m_cooldown = 3f;
+				tipsy.m_name = "Tipsy";
+				tipsy.m_tooltip = "Alcohol is great!";
+				tipsy.m_healthOverTime = 0f;
 				// Stamina regen is tripled and health regen halved for 10 seconds. A 3-second
 				// cooldown limits how often it can be reapplied.
-				sE_Stats.m_staminaRegenMultiplier = 3f;
-				sE_Stats.m_healthRegenMultiplier = 0.5f;
-				sE_Stats.m_ttl = 10f;
+				tipsy.m_staminaRegenMultiplier = 3f;
+				tipsy.m_healthRegenMultiplier = 0.5f;
+				tipsy.m_ttl = 10f;
 			}
-			ItemManager.Instance.AddStatusEffect(new CustomStatusEffect(sE_Stats, fixReference: false));
-			SE_Stats sE_Stats2 = UnityEngine.Object.Instantiate(component.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
-			if (!object.Equals(sE_Stats2, null))
+			ItemManager.Instance.AddStatusEffect(new CustomStatusEffect(tipsy, fixReference: false));
+			SE_Stats musty = UnityEngine.Object.Instantiate(meadTasty.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
+			if (!object.Equals(musty, null))
 			{
-				sE_Stats2.name = "Musty";
+				musty.name = "Musty";
 				// The cooldown is 300 seconds and the effect lasts 600 seconds. Both regen
 				// multipliers are reset to 1 here, so only the inherited mead fields still act.
-				sE_Stats2.m_cooldown = 300f;
-				sE_Stats2.m_name = "Musty";
-				sE_Stats2.m_tooltip = "this feels strange";
-				sE_Stats2.m_healthOverTime = 0f;
-				sE_Stats2.m_staminaRegenMultiplier = 1f;
-				sE_Stats2.m_healthRegenMultiplier = 1f;
-				sE_Stats2.m_ttl = 600f;
+				musty.m_cooldown = 300f;
+				musty.m_name = "Musty";
+				musty.m_tooltip = "this feels strange";
+				musty.m_healthOverTime = 0f;
+				musty.m_staminaRegenMultiplier = 1f;
+				musty.m_healthRegenMultiplier = 1f;
+				musty.m_ttl = 600f;
 			}
-			ItemManager.Instance.AddStatusEffect(new CustomStatusEffect(sE_Stats2, fixReference: false));
-			SE_Stats sE_Stats3 = UnityEngine.Object.Instantiate(component.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
-			if (!object.Equals(sE_Stats3, null))
+			ItemManager.Instance.AddStatusEffect(new CustomStatusEffect(musty, fixReference: false));
+			SE_Stats poozy = UnityEngine.Object.Instantiate(meadTasty.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
+			if (!object.Equals(poozy, null))
 			{
-				sE_Stats3.name = "Poozy";
-				sE_Stats3.m_cooldown = 600f;
-				sE_Stats3.m_name = "Poozy";
-				sE_Stats3.m_tooltip = "i have a sinking feeling about this";
-				sE_Stats3.m_healthOverTime = 0f;
-				sE_Stats3.m_staminaRegenMultiplier = 1f;
-				sE_Stats3.m_healthRegenMultiplier = 1f;
-				sE_Stats3.m_ttl = 20f;
+				poozy.name = "Poozy";
+				poozy.m_cooldown = 600f;
+				poozy.m_name = "Poozy";
+				poozy.m_tooltip = "i have a sinking feeling about this";
+				poozy.m_healthOverTime = 0f;
+				poozy.m_staminaRegenMultiplier = 1f;
+				poozy.m_healthRegenMultiplier = 1f;
+				poozy.m_ttl = 20f;
 			}
-			CustomStatusEffect item = new CustomStatusEffect(sE_Stats3, fixReference: false);
-			ItemManager.Instance.AddStatusEffect(item);
-			SE_Stats sE_Stats4 = UnityEngine.Object.Instantiate(component.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
-			if (!object.Equals(sE_Stats4, null))
+			CustomStatusEffect poozyEffect = new CustomStatusEffect(poozy, fixReference: false);
+			ItemManager.Instance.AddStatusEffect(poozyEffect);
+			SE_Stats juiced = UnityEngine.Object.Instantiate(meadTasty.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
+			if (!object.Equals(juiced, null))
 			{
-				sE_Stats4.name = "se_juiced";
-				sE_Stats4.m_cooldown = 15f;
-				sE_Stats4.m_name = "Juiced";
-				sE_Stats4.m_tooltip = "Sugar Rush zoom zoom!";
-				sE_Stats4.m_healthOverTime = 0f;
-				sE_Stats4.m_staminaRegenMultiplier = 1f;
-				sE_Stats4.m_healthRegenMultiplier = 1f;
+				juiced.name = "se_juiced";
+				juiced.m_cooldown = 15f;
+				juiced.m_name = "Juiced";
+				juiced.m_tooltip = "Sugar Rush zoom zoom!";
+				juiced.m_healthOverTime = 0f;
+				juiced.m_staminaRegenMultiplier = 1f;
+				juiced.m_healthRegenMultiplier = 1f;
 				// 0.2 is a 20% movement speed boost for 120 seconds. The RaspberryJuice drink
 				// below uses this effect.
-				sE_Stats4.m_speedModifier = 0.2f;
-				sE_Stats4.m_ttl = 120f;
+				juiced.m_speedModifier = 0.2f;
+				juiced.m_ttl = 120f;
 			}
-			CustomStatusEffect item2 = new CustomStatusEffect(sE_Stats4, fixReference: false);
-			ItemManager.Instance.AddStatusEffect(item2);
-			SE_Stats sE_Stats5 = UnityEngine.Object.Instantiate(component.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
-			if (!object.Equals(sE_Stats5, null))
+			CustomStatusEffect juicedEffect = new CustomStatusEffect(juiced, fixReference: false);
+			ItemManager.Instance.AddStatusEffect(juicedEffect);
+			SE_Stats jacked = UnityEngine.Object.Instantiate(meadTasty.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
+			if (!object.Equals(jacked, null))
 			{
-				sE_Stats5.name = "se_juiced2";
-				sE_Stats5.m_cooldown = 15f;
-				sE_Stats5.m_name = "Jacked";
-				sE_Stats5.m_tooltip = "SWEET! You feel stamina returning slowly!";
-				sE_Stats5.m_healthOverTime = 0f;
-				sE_Stats5.m_staminaRegenMultiplier = 1f;
-				sE_Stats5.m_healthRegenMultiplier = 1f;
+				jacked.name = "se_juiced2";
+				jacked.m_cooldown = 15f;
+				jacked.m_name = "Jacked";
+				jacked.m_tooltip = "SWEET! You feel stamina returning slowly!";
+				jacked.m_healthOverTime = 0f;
+				jacked.m_staminaRegenMultiplier = 1f;
+				jacked.m_healthRegenMultiplier = 1f;
 				// 240 stamina over 120 seconds is 2 stamina per second. The BlueberryJuice drink
 				// uses this effect.
-				sE_Stats5.m_staminaOverTime = 240f;
-				sE_Stats5.m_staminaOverTimeDuration = 120f;
-				sE_Stats5.m_ttl = 120f;
+				jacked.m_staminaOverTime = 240f;
+				jacked.m_staminaOverTimeDuration = 120f;
+				jacked.m_ttl = 120f;
 			}
-			CustomStatusEffect item3 = new CustomStatusEffect(sE_Stats5, fixReference: false);
-			ItemManager.Instance.AddStatusEffect(item3);
-			SE_Stats sE_Stats6 = UnityEngine.Object.Instantiate(component.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
-			if (!object.Equals(sE_Stats6, null))
+			CustomStatusEffect jackedEffect = new CustomStatusEffect(jacked, fixReference: false);
+			ItemManager.Instance.AddStatusEffect(jackedEffect);
+			SE_Stats hot = UnityEngine.Object.Instantiate(meadTasty.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
+			if (!object.Equals(hot, null))
 			{
-				sE_Stats6.name = "se_hot";
-				sE_Stats6.m_cooldown = 60f;
-				sE_Stats6.m_name = "HOT";
-				sE_Stats6.m_tooltip = "IT BURNS";
-				sE_Stats6.m_healthOverTime = 0f;
-				sE_Stats6.m_staminaRegenMultiplier = 1f;
-				sE_Stats6.m_healthRegenMultiplier = 1f;
+				hot.name = "se_hot";
+				hot.m_cooldown = 60f;
+				hot.m_name = "HOT";
+				hot.m_tooltip = "IT BURNS";
+				hot.m_healthOverTime = 0f;
+				hot.m_staminaRegenMultiplier = 1f;
+				hot.m_healthRegenMultiplier = 1f;
 				// -0.2 cuts run stamina drain by 20%. It also adds Resistant to frost for the
 				// 120-second duration.
-				sE_Stats6.m_runStaminaDrainModifier = -0.2f;
-				sE_Stats6.m_mods.Add(new HitData.DamageModPair
+				hot.m_runStaminaDrainModifier = -0.2f;
+				hot.m_mods.Add(new HitData.DamageModPair
 				{
 					m_modifier = HitData.DamageModifier.Resistant,
 					m_type = HitData.DamageType.Frost
 				});
-				sE_Stats6.m_ttl = 120f;
+				hot.m_ttl = 120f;
 			}
-			ItemManager.Instance.AddStatusEffect(new CustomStatusEffect(sE_Stats6, fixReference: false));
-			SE_Stats sE_Stats7 = UnityEngine.Object.Instantiate(component.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
-			if (!object.Equals(sE_Stats7, null))
+			ItemManager.Instance.AddStatusEffect(new CustomStatusEffect(hot, fixReference: false));
+			SE_Stats joy = UnityEngine.Object.Instantiate(meadTasty.m_itemData.m_shared.m_consumeStatusEffect) as SE_Stats;
+			if (!object.Equals(joy, null))
 			{
-				sE_Stats7.name = "se_joy";
-				sE_Stats7.m_cooldown = 5f;
-				sE_Stats7.m_name = "Joy";
-				sE_Stats7.m_tooltip = "HAPPY HAPPY JOY JOY";
-				sE_Stats7.m_healthOverTime = 0f;
-				sE_Stats7.m_staminaRegenMultiplier = 1f;
-				sE_Stats7.m_healthRegenMultiplier = 1f;
-				sE_Stats7.m_addMaxCarryWeight = 100f;
+				joy.name = "se_joy";
+				joy.m_cooldown = 5f;
+				joy.m_name = "Joy";
+				joy.m_tooltip = "HAPPY HAPPY JOY JOY";
+				joy.m_healthOverTime = 0f;
+				joy.m_staminaRegenMultiplier = 1f;
+				joy.m_healthRegenMultiplier = 1f;
+				joy.m_addMaxCarryWeight = 100f;
 				// A jump stamina modifier of -1 removes 100% of the jump stamina cost. Carry
 				// weight goes up by 100 for 240 seconds.
-				sE_Stats7.m_jumpStaminaUseModifier = -1f;
-				sE_Stats7.m_ttl = 240f;
+				joy.m_jumpStaminaUseModifier = -1f;
+				joy.m_ttl = 240f;
 			}
-			CustomStatusEffect item4 = new CustomStatusEffect(sE_Stats7, fixReference: false);
-			ItemManager.Instance.AddStatusEffect(item4);
+			CustomStatusEffect joyEffect = new CustomStatusEffect(joy, fixReference: false);
+			ItemManager.Instance.AddStatusEffect(joyEffect);
 			// Coconut is registered with Enabled = false, so it has no recipe of its own. It still
 			// exists as an item, which lets it be used as a requirement for the juices below.
-			CustomItem customItem = new CustomItem(Bandage, "coconut", fixReference: true, new ItemConfig
+			ItemManager.Instance.AddItem(new CustomItem(Bandage, "coconut", fixReference: true, new ItemConfig
 			{
 				Name = "Coconut",
 				Description = "it falls from the tree",
 				Enabled = false
-			});
-			ItemManager.Instance.AddItem(customItem);
+			}));
 			// The empty CraftingStation lets this be crafted without a station. Ten Raspberry plus
 			// 5 coconut yield 10 drinks, which is one full stack at m_maxStackSize 10.
 			ItemManager.Instance.AddItem(new CustomItem(Bandage, "cocodrinkpink", fixReference: true, new ItemConfig
@@ -317,12 +316,12 @@ internal class JotunnPatches
 						m_shared = 
 						{
 							m_itemType = ItemDrop.ItemData.ItemType.Consumable,
-							m_ammoType = component.m_itemData.m_shared.m_ammoType,
+							m_ammoType = meadTasty.m_itemData.m_shared.m_ammoType,
 							m_attack = 
 							{
 								m_attackAnimation = "emote_drink"
 							},
-							m_consumeStatusEffect = item2.StatusEffect,
+							m_consumeStatusEffect = juicedEffect.StatusEffect,
 							m_maxStackSize = 10
 						}
 					}
@@ -357,12 +356,12 @@ internal class JotunnPatches
 						m_shared = 
 						{
 							m_itemType = ItemDrop.ItemData.ItemType.Consumable,
-							m_ammoType = component.m_itemData.m_shared.m_ammoType,
+							m_ammoType = meadTasty.m_itemData.m_shared.m_ammoType,
 							m_attack = 
 							{
 								m_attackAnimation = "emote_drink"
 							},
-							m_consumeStatusEffect = item3.StatusEffect,
+							m_consumeStatusEffect = jackedEffect.StatusEffect,
 							m_maxStackSize = 10
 						}
 					}
@@ -370,7 +369,7 @@ internal class JotunnPatches
 			});
 			// This is a clone of the vanilla mead base, so it can go into the fermenter. Flower
 			// Mush applies the "Joy" effect if eaten directly.
-			CustomItem customItem2 = new CustomItem("MushJoy", "MeadBaseTasty", new ItemConfig
+			CustomItem mushJoy = new CustomItem("MushJoy", "MeadBaseTasty", new ItemConfig
 			{
 				Description = "This mush smells quite pleasant, throw it in a fermenter?",
 				Amount = 1,
@@ -400,9 +399,9 @@ internal class JotunnPatches
 					}
 				}
 			});
-			customItem2.ItemDrop.m_itemData.m_shared.m_name = "Flower Mush";
-			customItem2.ItemDrop.m_itemData.m_shared.m_consumeStatusEffect = item4.StatusEffect;
-			ItemManager.Instance.AddItem(customItem2);
+			mushJoy.ItemDrop.m_itemData.m_shared.m_name = "Flower Mush";
+			mushJoy.ItemDrop.m_itemData.m_shared.m_consumeStatusEffect = joyEffect.StatusEffect;
+			ItemManager.Instance.AddItem(mushJoy);
 			// The result of fermenting MushJoy. Its only direct recipe needs "SledgeCheat", so the
 			// normal route to get it is the fermenter conversion.
 			ItemManager.Instance.AddItem(new CustomItem("JoyWine", "BarleyWine", new ItemConfig
@@ -429,12 +428,12 @@ internal class JotunnPatches
 						{
 							m_name = "Flower Wine",
 							m_itemType = ItemDrop.ItemData.ItemType.Consumable,
-							m_ammoType = component.m_itemData.m_shared.m_ammoType,
+							m_ammoType = meadTasty.m_itemData.m_shared.m_ammoType,
 							m_attack = 
 							{
 								m_attackAnimation = "emote_drink"
 							},
-							m_consumeStatusEffect = item4.StatusEffect,
+							m_consumeStatusEffect = joyEffect.StatusEffect,
 							m_maxStackSize = 20
 						}
 					}
@@ -448,7 +447,7 @@ internal class JotunnPatches
 				ToItem = "JoyWine",
 				ProducedItems = 10
 			}));
-			CustomItem customItem3 = new CustomItem("MushSwamp", "MeadBaseTasty", new ItemConfig
+			CustomItem mushSwamp = new CustomItem("MushSwamp", "MeadBaseTasty", new ItemConfig
 			{
 				Description = "Well we mushed up some stuff, lets ferment it and see what happens",
 				Amount = 1,
@@ -473,11 +472,11 @@ internal class JotunnPatches
 					}
 				}
 			});
-			customItem3.ItemDrop.m_itemData.m_shared.m_name = "Swamp Mush";
+			mushSwamp.ItemDrop.m_itemData.m_shared.m_name = "Swamp Mush";
 			// Both the mush and the fermented drink apply "Poozy", the 20-second effect with a
 			// 600-second cooldown.
-			customItem3.ItemDrop.m_itemData.m_shared.m_consumeStatusEffect = item.StatusEffect;
-			ItemManager.Instance.AddItem(customItem3);
+			mushSwamp.ItemDrop.m_itemData.m_shared.m_consumeStatusEffect = poozyEffect.StatusEffect;
+			ItemManager.Instance.AddItem(mushSwamp);
 			ItemManager.Instance.AddItem(new CustomItem("BeerSwamp", "Tankard", new ItemConfig
 			{
 				Description = "Cloudy, Murky, I guess it's still drinkable right?",
@@ -500,12 +499,12 @@ internal class JotunnPatches
 						{
 							m_name = "Poozle",
 							m_itemType = ItemDrop.ItemData.ItemType.Consumable,
-							m_ammoType = component.m_itemData.m_shared.m_ammoType,
+							m_ammoType = meadTasty.m_itemData.m_shared.m_ammoType,
 							m_attack = 
 							{
 								m_attackAnimation = "emote_drink"
 							},
-							m_consumeStatusEffect = item.StatusEffect,
+							m_consumeStatusEffect = poozyEffect.StatusEffect,
 							m_maxStackSize = 30
 						}
 					}
