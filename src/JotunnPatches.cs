@@ -537,23 +537,23 @@ internal class JotunnPatches
 	/// </summary>
 	private static void EditResist()
 	{
-		GameObject prefab = PrefabManager.Instance.GetPrefab("MeadPoisonResist");
-		if (!object.Equals(prefab, null))
+		GameObject poisonResist = PrefabManager.Instance.GetPrefab("MeadPoisonResist");
+		if (!object.Equals(poisonResist, null))
 		{
-			ItemDrop component = prefab.GetComponent<ItemDrop>();
-			if (!object.Equals(component, null))
+			ItemDrop poisonResistDrop = poisonResist.GetComponent<ItemDrop>();
+			if (!object.Equals(poisonResistDrop, null))
 			{
 				// 360 seconds is 6 minutes.
-				component.m_itemData.m_shared.m_consumeStatusEffect.m_ttl = 360f;
+				poisonResistDrop.m_itemData.m_shared.m_consumeStatusEffect.m_ttl = 360f;
 			}
 		}
-		GameObject prefab2 = PrefabManager.Instance.GetPrefab("MeadFrostResist");
-		if (!object.Equals(prefab2, null))
+		GameObject frostResist = PrefabManager.Instance.GetPrefab("MeadFrostResist");
+		if (!object.Equals(frostResist, null))
 		{
-			ItemDrop component2 = prefab2.GetComponent<ItemDrop>();
-			if (!object.Equals(component2, null))
+			ItemDrop frostResistDrop = frostResist.GetComponent<ItemDrop>();
+			if (!object.Equals(frostResistDrop, null))
 			{
-				component2.m_itemData.m_shared.m_consumeStatusEffect.m_ttl = 360f;
+				frostResistDrop.m_itemData.m_shared.m_consumeStatusEffect.m_ttl = 360f;
 			}
 		}
 	}
@@ -568,7 +568,7 @@ internal class JotunnPatches
 		{
 			// The piece is cloned from the vanilla carrot sapling, so it keeps that sapling's
 			// growth behaviour. Only the name, scale and grown prefab are changed below.
-			CustomPiece customPiece = new CustomPiece("sapling_mushroom_r", "sapling_carrot", new PieceConfig
+			CustomPiece sapling = new CustomPiece("sapling_mushroom_r", "sapling_carrot", new PieceConfig
 			{
 				PieceTable = "_CultivatorPieceTable",
 				Name = "Mushroom",
@@ -595,35 +595,35 @@ internal class JotunnPatches
 			});
 			// The cloned prefab is used so the vanilla Pickable_Mushroom keeps its own amount and
 			// respawn values.
-			GameObject gameObject = PrefabManager.Instance.CreateClonedPrefab("CultivatedMushroomR", "Pickable_Mushroom");
-			if (!object.Equals(gameObject, null))
+			GameObject cultivatedMushroom = PrefabManager.Instance.CreateClonedPrefab("CultivatedMushroomR", "Pickable_Mushroom");
+			if (!object.Equals(cultivatedMushroom, null))
 			{
-				Pickable component = gameObject.GetComponent<Pickable>();
-				if (!object.Equals(component, null))
+				Pickable pickable = cultivatedMushroom.GetComponent<Pickable>();
+				if (!object.Equals(pickable, null))
 				{
 					// Each pick gives 4 mushrooms. A respawn time of 0 together with a null
 					// m_hideWhenPicked means nothing is swapped out visually after picking.
-					component.m_amount = 4;
-					component.m_respawnTimeMinutes = 0;
-					component.m_hideWhenPicked = null;
+					pickable.m_amount = 4;
+					pickable.m_respawnTimeMinutes = 0;
+					pickable.m_hideWhenPicked = null;
 				}
 				// This is registered before the plant references it, so the grown object exists
 				// under its own prefab name.
-				PrefabManager.Instance.AddPrefab(gameObject);
+				PrefabManager.Instance.AddPrefab(cultivatedMushroom);
 			}
-			Plant component2 = customPiece.PiecePrefab.GetComponent<Plant>();
-			if (!object.Equals(component2, null))
+			Plant plant = sapling.PiecePrefab.GetComponent<Plant>();
+			if (!object.Equals(plant, null))
 			{
-				component2.m_name = "Mushroom";
+				plant.m_name = "Mushroom";
 				// The grown result spawns at a random scale between 2x and 3x.
-				component2.m_minScale = 2f;
-				component2.m_maxScale = 3f;
+				plant.m_minScale = 2f;
+				plant.m_maxScale = 3f;
 				// The assignment replaces the carrot's grown prefabs. Without it, the sapling
 				// would grow carrots.
-				component2.m_grownPrefabs = null;
-				component2.m_grownPrefabs = new GameObject[1] { gameObject };
+				plant.m_grownPrefabs = null;
+				plant.m_grownPrefabs = new GameObject[1] { cultivatedMushroom };
 			}
-			PieceManager.Instance.AddPiece(customPiece);
+			PieceManager.Instance.AddPiece(sapling);
 			// Five Mushroom plus 20 Dandelion at the sage table give 5 MushroomYellow, which is
 			// one-for-one on the mushroom count.
 			ItemManager.Instance.AddRecipe(new CustomRecipe(new RecipeConfig
@@ -778,7 +778,7 @@ internal class JotunnPatches
 	{
 		try
 		{
-			CustomItem customItem = new CustomItem("FishSoup", "BlackSoup", new ItemConfig
+			CustomItem fishSoup = new CustomItem("FishSoup", "BlackSoup", new ItemConfig
 			{
 				Description = "smells strongly of fish with shiny bits",
 				Amount = 2,
@@ -803,13 +803,13 @@ internal class JotunnPatches
 					}
 				}
 			});
-			customItem.ItemDrop.m_itemData.m_shared.m_name = "Fish Soup";
-			customItem.ItemDrop.m_itemData.m_shared.m_food = 30f;
-			customItem.ItemDrop.m_itemData.m_shared.m_foodStamina = 60f;
+			fishSoup.ItemDrop.m_itemData.m_shared.m_name = "Fish Soup";
+			fishSoup.ItemDrop.m_itemData.m_shared.m_food = 30f;
+			fishSoup.ItemDrop.m_itemData.m_shared.m_foodStamina = 60f;
 			// The burn time is 3000 seconds, which is 50 minutes.
-			customItem.ItemDrop.m_itemData.m_shared.m_foodBurnTime = 3000f;
+			fishSoup.ItemDrop.m_itemData.m_shared.m_foodBurnTime = 3000f;
 
-			var customItem2 = new CustomItem("FishSkewer", "WolfMeatSkewer", new ItemConfig
+			var fishSkewer = new CustomItem("FishSkewer", "WolfMeatSkewer", new ItemConfig
 			{
 				Description = "crispy, sweet, and salty!",
 				Amount = 2,
@@ -836,11 +836,11 @@ internal class JotunnPatches
 			});
 			
 			// Updating properties
-			customItem2.ItemDrop.m_itemData.m_shared.m_name = "Fish Skewer";
-			customItem2.ItemDrop.m_itemData.m_shared.m_food = 58f;
-			customItem2.ItemDrop.m_itemData.m_shared.m_foodStamina = 22f;
+			fishSkewer.ItemDrop.m_itemData.m_shared.m_name = "Fish Skewer";
+			fishSkewer.ItemDrop.m_itemData.m_shared.m_food = 58f;
+			fishSkewer.ItemDrop.m_itemData.m_shared.m_foodStamina = 22f;
 
-			var customItem3 = new CustomItem("FishFrozen", "FishCooked", new ItemConfig
+			var fishFrozen = new CustomItem("FishFrozen", "FishCooked", new ItemConfig
 			{
 				Description = "fish thats been frozen so it stays fresh longer!",
 				Amount = 2,
@@ -862,18 +862,18 @@ internal class JotunnPatches
 			});
 			
 			// Updating properties
-			customItem3.ItemDrop.m_itemData.m_shared.m_name = "Fish Freeze";
-			customItem3.ItemDrop.m_itemData.m_shared.m_food = 50f;
-			customItem3.ItemDrop.m_itemData.m_shared.m_foodStamina = 50f;
-			customItem3.ItemDrop.m_itemData.m_shared.m_foodRegen = 5f;
+			fishFrozen.ItemDrop.m_itemData.m_shared.m_name = "Fish Freeze";
+			fishFrozen.ItemDrop.m_itemData.m_shared.m_food = 50f;
+			fishFrozen.ItemDrop.m_itemData.m_shared.m_foodStamina = 50f;
+			fishFrozen.ItemDrop.m_itemData.m_shared.m_foodRegen = 5f;
 			// A regen of 5 with a burn time of 3600 seconds, which is 1 hour. This is the
 			// longest-lasting of the three fish foods.
-			customItem3.ItemDrop.m_itemData.m_shared.m_foodBurnTime = 3600f;
+			fishFrozen.ItemDrop.m_itemData.m_shared.m_foodBurnTime = 3600f;
 			// All three items are added only after every clone has been configured. If any step
 			// throws, none of the three is registered.
-			ItemManager.Instance.AddItem(customItem);
-			ItemManager.Instance.AddItem(customItem2);
-			ItemManager.Instance.AddItem(customItem3);
+			ItemManager.Instance.AddItem(fishSoup);
+			ItemManager.Instance.AddItem(fishSkewer);
+			ItemManager.Instance.AddItem(fishFrozen);
 		}
 		catch (Exception message)
 		{
@@ -2149,7 +2149,7 @@ internal class JotunnPatches
 		{
 			// This is a clone of the vanilla ward. It requires "SwordCheat" and refunds nothing
 			// when removed, because Recover is false.
-			CustomPiece customPiece = new CustomPiece("vrp_ward_admin", "guard_stone", new PieceConfig
+			CustomPiece wardAdmin = new CustomPiece("vrp_ward_admin", "guard_stone", new PieceConfig
 			{
 				Name = "WardAdmin",
 				Description = "Protect your area admin",
@@ -2164,14 +2164,14 @@ internal class JotunnPatches
 					}
 				}
 			});
-			if (customPiece != null)
+			if (wardAdmin != null)
 			{
-				PieceManager.Instance.AddPiece(customPiece);
+				PieceManager.Instance.AddPiece(wardAdmin);
 			}
 			// Bonefirebundle passed the load check in AddVariants, but LoadAsset can still return
 			// null if the asset name is missing.
-			GameObject original = Bonefirebundle.LoadAsset<GameObject>("Bonefire");
-			PieceManager.Instance.AddPiece(new CustomPiece(original, fixReference: false, new PieceConfig
+			GameObject bonefire = Bonefirebundle.LoadAsset<GameObject>("Bonefire");
+			PieceManager.Instance.AddPiece(new CustomPiece(bonefire, fixReference: false, new PieceConfig
 			{
 				PieceTable = "_HammerPieceTable",
 				Category = "Misc",
@@ -2199,21 +2199,21 @@ internal class JotunnPatches
 			}));
 			// The vanilla prefab itself is changed, not a clone. Every paved road placed after
 			// this point uses the new settings.
-			GameObject prefab = PrefabManager.Instance.GetPrefab("paved_road_v2");
-			if (!object.Equals(prefab, null))
+			GameObject pavedRoad = PrefabManager.Instance.GetPrefab("paved_road_v2");
+			if (!object.Equals(pavedRoad, null))
 			{
-				Piece component = prefab.GetComponent<Piece>();
-				if ((bool)component)
+				Piece piece = pavedRoad.GetComponent<Piece>();
+				if ((bool)piece)
 				{
-					component.m_allowAltGroundPlacement = false;
+					piece.m_allowAltGroundPlacement = false;
 				}
-				TerrainOp component2 = prefab.GetComponent<TerrainOp>();
-				if ((bool)component2)
+				TerrainOp terrainOp = pavedRoad.GetComponent<TerrainOp>();
+				if ((bool)terrainOp)
 				{
 					// With smoothing and levelling turned off, the road only paints the ground. It
 					// leaves the terrain height unchanged.
-					component2.m_settings.m_smooth = false;
-					component2.m_settings.m_level = false;
+					terrainOp.m_settings.m_smooth = false;
+					terrainOp.m_settings.m_level = false;
 				}
 			}
 			// This is a clone of the Karve placed on the "Hammer" table. It costs 10 Wood and 4
@@ -2279,7 +2279,7 @@ internal class JotunnPatches
 			AddMaterial(Bandage, "palm_seed");
 			// The piece name and description come from the bundle prefab, because this PieceConfig
 			// sets only the table and cost.
-			CustomPiece customPiece = new CustomPiece(Bandage, "palmtree_sapling", fixReference: true, new PieceConfig
+			CustomPiece palmtreeSapling = new CustomPiece(Bandage, "palmtree_sapling", fixReference: true, new PieceConfig
 			{
 				PieceTable = "_CultivatorPieceTable",
 				Requirements = new RequirementConfig[1]
@@ -2292,13 +2292,13 @@ internal class JotunnPatches
 					}
 				}
 			});
-			if (customPiece != null)
+			if (palmtreeSapling != null)
 			{
 				ZLog.Log("vrp added palmtree_sapling");
-				PieceManager.Instance.AddPiece(customPiece);
+				PieceManager.Instance.AddPiece(palmtreeSapling);
 			}
 			AddMaterial(Bandage, "palmer_seed");
-			CustomPiece customPiece2 = new CustomPiece(Bandage, "palmertree_sapling", fixReference: true, new PieceConfig
+			CustomPiece palmertreeSapling = new CustomPiece(Bandage, "palmertree_sapling", fixReference: true, new PieceConfig
 			{
 				PieceTable = "_CultivatorPieceTable",
 				Requirements = new RequirementConfig[1]
@@ -2311,10 +2311,10 @@ internal class JotunnPatches
 					}
 				}
 			});
-			if (customPiece2 != null)
+			if (palmertreeSapling != null)
 			{
 				ZLog.Log("vrp added palmertree_sapling");
-				PieceManager.Instance.AddPiece(customPiece2);
+				PieceManager.Instance.AddPiece(palmertreeSapling);
 			}
 			// One empty VegetationConfig is shared by all seven entries, so each one uses Jotunn's
 			// default placement.
