@@ -2551,7 +2551,7 @@ internal class JotunnPatches
 		Jotunn.Logger.LogInfo("Attempting to make mushroom 3 recipe");
 
 		// Creating ItemConfig
-		ItemConfig mushroom3Config = new ItemConfig
+		ItemConfig mushroomYellowConfig = new ItemConfig
 		{
 			Description = "A mushroom that has been.... altered, still looks the same but it feels different",
 			Amount = 5,
@@ -2577,10 +2577,10 @@ internal class JotunnPatches
 			}
 		};
 
-		CustomItem mushroomItem = new CustomItem("TransmutedYeller", "MushroomYellow", mushroom3Config);
-		mushroomItem.ItemDrop.m_itemData.m_shared.m_name = "TransmutedYeller";
-		mushroomItem.ItemDrop.m_itemData.m_shared.m_foodEitr = 25f;
-		ItemManager.Instance.AddItem(mushroomItem);
+		CustomItem mushroomYellowItem = new CustomItem("TransmutedYeller", "MushroomYellow", mushroomYellowConfig);
+		mushroomYellowItem.ItemDrop.m_itemData.m_shared.m_name = "TransmutedYeller";
+		mushroomYellowItem.ItemDrop.m_itemData.m_shared.m_foodEitr = 25f;
+		ItemManager.Instance.AddItem(mushroomYellowItem);
 
 		Jotunn.Logger.LogInfo("Attempting to make bluer recipe");
 
@@ -2733,28 +2733,28 @@ internal class JotunnPatches
 			}
 		}, "Crafting");
 
-		CustomItem item = ItemManager.Instance.GetItem("Bandage");
-		if (item == null)
+		CustomItem bandageItem = ItemManager.Instance.GetItem("Bandage");
+		if (bandageItem == null)
 		{
 			return;
 		}
 		// This reads the first icon. If the icon list is empty, the index throws, and the
 		// exception reaches the catch in AddBandage.
-		Sprite sprite = item.ItemDrop.m_itemData.m_shared.m_icons[0];
+		Sprite sprite = bandageItem.ItemDrop.m_itemData.m_shared.m_icons[0];
 		if ((bool)sprite)
 		{
-			SE_Stats sE_Stats = ScriptableObject.CreateInstance<SE_Stats>();
-			sE_Stats.m_icon = sprite;
-			sE_Stats.m_name = "Bandaged";
-			sE_Stats.name = "Bandaged";
+			SE_Stats bandaged = ScriptableObject.CreateInstance<SE_Stats>();
+			bandaged.m_icon = sprite;
+			bandaged.m_name = "Bandaged";
+			bandaged.name = "Bandaged";
 			// 300 seconds is 5 minutes. No stat changes are set, so the effect only marks the
 			// player as bandaged.
-			sE_Stats.m_ttl = 300f;
-			sE_Stats.m_repeatInterval = 0f;
+			bandaged.m_ttl = 300f;
+			bandaged.m_repeatInterval = 0f;
 			// Bandaged is added straight to the ObjectDB list, not through ItemManager. It is then
 			// fetched back by name hash and set as the bandage's consume effect.
-			ObjectDB.instance.m_StatusEffects.Add(sE_Stats);
-			item.ItemDrop.m_itemData.m_shared.m_consumeStatusEffect = ObjectDB.instance.GetStatusEffect("Bandaged".GetStableHashCode());
+			ObjectDB.instance.m_StatusEffects.Add(bandaged);
+			bandageItem.ItemDrop.m_itemData.m_shared.m_consumeStatusEffect = ObjectDB.instance.GetStatusEffect("Bandaged".GetStableHashCode());
 		}
 	}
 
@@ -2765,7 +2765,7 @@ internal class JotunnPatches
 	private static void AddArmor()
 	{
 		try {
-			var toolBTConfig = new ItemConfig
+			var arrowStoneConfig = new ItemConfig
 			{
 				Description = "the stone is not very sharp, needs extra feathers",
 				Amount = 20,
@@ -2779,13 +2779,13 @@ internal class JotunnPatches
 				}
 			};
 
-			var customItem = new CustomItem("ArrowStone", "ArrowFlint", toolBTConfig);
-			customItem.ItemDrop.m_itemData.m_shared.m_name = "Stone Arrow";
+			var arrowStone = new CustomItem("ArrowStone", "ArrowFlint", arrowStoneConfig);
+			arrowStone.ItemDrop.m_itemData.m_shared.m_name = "Stone Arrow";
 			// Pierce is set to 0 and blunt to 25, so the arrow deals blunt damage only.
-			customItem.ItemDrop.m_itemData.m_shared.m_damages.m_pierce = 0f;
-			customItem.ItemDrop.m_itemData.m_shared.m_damages.m_blunt = 25f;
+			arrowStone.ItemDrop.m_itemData.m_shared.m_damages.m_pierce = 0f;
+			arrowStone.ItemDrop.m_itemData.m_shared.m_damages.m_blunt = 25f;
 
-			ItemManager.Instance.AddItem(customItem);
+			ItemManager.Instance.AddItem(arrowStone);
 
 			// The sixteen sprites are all loaded from disk each time this runs.
 			Sprite spriteBlack = AssetUtils.LoadSpriteFromFile("Dalraro-Rp-StandaloneAsset/Assets/varblack.png");
@@ -2807,7 +2807,7 @@ internal class JotunnPatches
 
 			Texture2D tex = AssetUtils.LoadTexture("Dalraro-Rp-StandaloneAsset/Assets/var_vrp.png");
 
-			var config = new ItemConfig
+			var woodShieldConfig = new ItemConfig
 			{
 				Name = "Wooden shield",
 				Description = "shield design",
@@ -2839,9 +2839,9 @@ internal class JotunnPatches
 
 			// All four shields share the same 16 icons and the same style texture. Only the base
 			// shield and the materials differ.
-			ItemManager.Instance.AddItem(new CustomItem("vDalraro-Rp-woodshield", "ShieldWood", config));
+			ItemManager.Instance.AddItem(new CustomItem("vDalraro-Rp-woodshield", "ShieldWood", woodShieldConfig));
 
-			var config2 = new ItemConfig
+			var woodTowerConfig = new ItemConfig
 			{
 				Name = "Wooden Tower shield",
 				Description = "shield design",
@@ -2871,9 +2871,9 @@ internal class JotunnPatches
 				StyleTex = tex
 			};
 
-			ItemManager.Instance.AddItem(new CustomItem("vDalraro-Rp-woodtower", "ShieldWoodTower", config2));
+			ItemManager.Instance.AddItem(new CustomItem("vDalraro-Rp-woodtower", "ShieldWoodTower", woodTowerConfig));
 
-			var config3 = new ItemConfig
+			var bandedShieldConfig = new ItemConfig
 			{
 				Name = "Banded shield",
 				Description = "shield design - thanks Brackenvale",
@@ -2903,9 +2903,9 @@ internal class JotunnPatches
 				StyleTex = tex
 			};
 
-			ItemManager.Instance.AddItem(new CustomItem("vDalraro-Rp-ironbanded", "ShieldBanded", config3));
+			ItemManager.Instance.AddItem(new CustomItem("vDalraro-Rp-ironbanded", "ShieldBanded", bandedShieldConfig));
 
-			var config4 = new ItemConfig
+			var ironTowerConfig = new ItemConfig
 			{
 				Name = "Iron Tower shield",
 				Description = "shield design - thanks Brackenvale",
@@ -2935,7 +2935,7 @@ internal class JotunnPatches
 				StyleTex = tex
 			};
 
-			ItemManager.Instance.AddItem(new CustomItem("vDalraro-Rp-irontower", "ShieldIronTower", config4));
+			ItemManager.Instance.AddItem(new CustomItem("vDalraro-Rp-irontower", "ShieldIronTower", ironTowerConfig));
 		}
 		catch (Exception message)
 		{
@@ -3678,16 +3678,16 @@ internal class JotunnPatches
 	/// missing prefab logs a warning, and an exception logs the name and message. Either way it
 	/// returns, so the next caller continues.
 	/// </summary>
-	private static void Addvrpitem(string prefabname, ref AssetBundle ab, ItemConfig ic)
+	private static void Addvrpitem(string prefabname, ref AssetBundle bundle, ItemConfig itemConfig)
 	{
 		try
 		{
-			GameObject gameObject = ab.LoadAsset<GameObject>(prefabname);
+			GameObject gameObject = bundle.LoadAsset<GameObject>(prefabname);
 			if ((bool)gameObject)
 			{
 				// With fixReference set to true, Jotunn resolves the vanilla references in the
 				// bundle prefab, such as shaders and effects.
-				ItemManager.Instance.AddItem(new CustomItem(gameObject, fixReference: true, ic));
+				ItemManager.Instance.AddItem(new CustomItem(gameObject, fixReference: true, itemConfig));
 				ZLog.Log("vrp added item " + prefabname);
 			}
 			else
