@@ -36,7 +36,7 @@ internal class JotunnPatches
 		// All eight bundles must load, or none of the handlers below is registered and the mod
 		// adds nothing. This is an all-or-nothing gate, so a single missing bundle file disables
 		// every item, piece and status effect in this class.
-		if ((bool)Bandage && (bool)Mushbundle && (bool)Bonefirebundle && (bool)Vrpbundle && (bool)Valonbundle && (bool)Phatbundle && (bool)Loraxbundle && (bool)Bronzehelm)
+		if (Bandage && Mushbundle && Bonefirebundle && Vrpbundle && Valonbundle && Phatbundle && Loraxbundle && Bronzehelm)
 		{
 			Jotunn.Logger.LogInfo("We Loaded the assets trying to load em");
 			// The vanilla-prefab handlers are subscribed first and the registered-prefab handlers
@@ -78,7 +78,7 @@ internal class JotunnPatches
 		StatusEffect softDeath = ObjectDB.instance.GetStatusEffect("SoftDeath".GetStableHashCode());
 		// If "SoftDeath" is missing, neither effect is created, but the Handcuffs step below still
 		// runs.
-		if ((bool)softDeath)
+		if (softDeath)
 		{
 			SE_Stats wounded = ScriptableObject.CreateInstance<SE_Stats>();
 			wounded.m_icon = softDeath.m_icon;
@@ -2203,12 +2203,12 @@ internal class JotunnPatches
 			if (!object.Equals(pavedRoad, null))
 			{
 				Piece piece = pavedRoad.GetComponent<Piece>();
-				if ((bool)piece)
+				if (piece)
 				{
 					piece.m_allowAltGroundPlacement = false;
 				}
 				TerrainOp terrainOp = pavedRoad.GetComponent<TerrainOp>();
-				if ((bool)terrainOp)
+				if (terrainOp)
 				{
 					// With smoothing and levelling turned off, the road only paints the ground. It
 					// leaves the terrain height unchanged.
@@ -2741,7 +2741,7 @@ internal class JotunnPatches
 		// This reads the first icon. If the icon list is empty, the index throws, and the
 		// exception reaches the catch in AddBandage.
 		Sprite sprite = bandageItem.ItemDrop.m_itemData.m_shared.m_icons[0];
-		if ((bool)sprite)
+		if (sprite)
 		{
 			SE_Stats bandaged = ScriptableObject.CreateInstance<SE_Stats>();
 			bandaged.m_icon = sprite;
@@ -3683,7 +3683,7 @@ internal class JotunnPatches
 		try
 		{
 			GameObject gameObject = bundle.LoadAsset<GameObject>(prefabname);
-			if ((bool)gameObject)
+			if (gameObject)
 			{
 				// With fixReference set to true, Jotunn resolves the vanilla references in the
 				// bundle prefab, such as shaders and effects.
@@ -3712,7 +3712,7 @@ internal class JotunnPatches
 		try
 		{
 			GameObject gameObject = bundle.LoadAsset<GameObject>(prefabname);
-			if ((bool)gameObject)
+			if (gameObject)
 			{
 				PrefabManager.Instance.AddPrefab(new CustomPrefab(gameObject, fixReference: true));
 				ZLog.Log("vrp added prefab " + prefabname);
@@ -3738,7 +3738,7 @@ internal class JotunnPatches
 		try
 		{
 			GameObject gameObject = bundle.LoadAsset<GameObject>(prefabname);
-			if ((bool)gameObject)
+			if (gameObject)
 			{
 				ItemManager.Instance.AddItem(new CustomItem(gameObject, fixReference: true));
 				ZLog.Log("vrp added material " + prefabname);
@@ -3769,24 +3769,22 @@ internal class JotunnPatches
 				return;
 			}
 			// The sail fix only applies to ship prefabs. Other pieces skip it.
-			if ((bool)gameObject.GetComponent<Ship>())
+			if (gameObject.GetComponent<Ship>())
 			{
 				// Only the first child named exactly "sail_full" is changed. Other sails keep
 				// their materials.
-				Transform transform = gameObject.GetComponentsInChildren<Transform>().Where((Transform k) => k.gameObject.name == "sail_full").FirstOrDefault();
-				if ((bool)transform)
+				Transform sail = gameObject.GetComponentsInChildren<Transform>().Where((Transform k) => k.gameObject.name == "sail_full").FirstOrDefault();
+				if (sail)
 				{
-					SkinnedMeshRenderer skinnedMeshRenderer = transform.gameObject.GetComponent<SkinnedMeshRenderer>();
-					if ((bool)skinnedMeshRenderer)
+					SkinnedMeshRenderer skinnedMeshRenderer = sail.gameObject.GetComponent<SkinnedMeshRenderer>();
+					if (skinnedMeshRenderer)
 					{
-						Material[] sharedMaterials = skinnedMeshRenderer.sharedMaterials;
-						foreach (Material material in sharedMaterials)
+						foreach (Material material in skinnedMeshRenderer.sharedMaterials)
 						{
-							string name = material.shader.name;
 							// This rebinds each sail material to the shader of the same name in
 							// the running game. The bundle's own shader copy may not render
 							// correctly.
-							material.shader = Shader.Find(name);
+							material.shader = Shader.Find(material.shader.name);
 						}
 					}
 				}
