@@ -12,7 +12,7 @@ internal class JotunnPatches
 {
 	public static AssetBundle Bandage;
 
-	public static AssetBundle Mushbundle;
+	public static AssetBundle Goldbundle;
 
 	public static AssetBundle Bonefirebundle;
 
@@ -26,7 +26,7 @@ internal class JotunnPatches
 	public static void AddVariants()
 	{
 		Bandage = AssetUtils.LoadAssetBundle("Dalraro-Rp-StandaloneAsset/Assets/bandage");
-		Mushbundle = AssetUtils.LoadAssetBundle("Dalraro-Rp-StandaloneAsset/Assets/gold");
+		Goldbundle = AssetUtils.LoadAssetBundle("Dalraro-Rp-StandaloneAsset/Assets/gold");
 		Bonefirebundle = AssetUtils.LoadAssetBundle("Dalraro-Rp-StandaloneAsset/Assets/bonefire");
 		Vrpbundle = AssetUtils.LoadAssetBundle("Dalraro-Rp-StandaloneAsset/Assets/stoneage");
 		Valonbundle = AssetUtils.LoadAssetBundle("Dalraro-Rp-StandaloneAsset/Assets/valon");
@@ -36,7 +36,7 @@ internal class JotunnPatches
 		// All eight bundles must load, or none of the handlers below is registered and the mod
 		// adds nothing. This is an all-or-nothing gate, so a single missing bundle file disables
 		// every item, piece and status effect in this class.
-		if (Bandage && Mushbundle && Bonefirebundle && Vrpbundle && Valonbundle && Phatbundle && Loraxbundle && Bronzehelm)
+		if (Bandage && Goldbundle && Bonefirebundle && Vrpbundle && Valonbundle && Phatbundle && Loraxbundle && Bronzehelm)
 		{
 			Jotunn.Logger.LogInfo("We Loaded the assets trying to load em");
 			// The vanilla-prefab handlers are subscribed first and the registered-prefab handlers
@@ -1304,7 +1304,7 @@ internal class JotunnPatches
 
 			// This helper loads the prefab from the gold bundle. If the prefab is missing, it only
 			// logs a warning and the next recipes still run.
-			Addvrpitem("TankardGold", ref Mushbundle, new ItemConfig
+			Addvrpitem("TankardGold", ref Goldbundle, new ItemConfig
 			{
 				Requirements = new RequirementConfig[]
 				{
@@ -1314,7 +1314,7 @@ internal class JotunnPatches
 			});
 
 			// A single requirement of 10000 coins, which needs several full stacks of coins.
-			Addvrpitem("BandGold", ref Mushbundle, new ItemConfig
+			Addvrpitem("BandGold", ref Goldbundle, new ItemConfig
 			{
 				Requirements = new RequirementConfig[]
 				{
