@@ -518,11 +518,11 @@ internal class JotunnPatches
 				ProducedItems = 10
 			}));
 		}
-		catch (Exception message)
+		catch (Exception ex)
 		{
 			// Every step after a failure is skipped. Effects and items added before the throw stay
 			// registered.
-			ZLog.LogError(message);
+			ZLog.LogError(ex);
 		}
 		finally
 		{
@@ -758,10 +758,10 @@ internal class JotunnPatches
 				Description = "grass come back!"
 			}));
 		}
-		catch (Exception message)
+		catch (Exception ex)
 		{
 			ZLog.LogError("error adding mushrooms");
-			ZLog.LogError(message);
+			ZLog.LogError(ex);
 		}
 		finally
 		{
@@ -875,10 +875,10 @@ internal class JotunnPatches
 			ItemManager.Instance.AddItem(fishSkewer);
 			ItemManager.Instance.AddItem(fishFrozen);
 		}
-		catch (Exception message)
+		catch (Exception ex)
 		{
 			ZLog.LogError("error adding fishitems");
-			ZLog.LogError(message);
+			ZLog.LogError(ex);
 		}
 		finally
 		{
@@ -2126,12 +2126,12 @@ internal class JotunnPatches
 				}
 			}));
 		}
-		catch (Exception message)
+		catch (Exception ex)
 		{
 			// The recipes added before the failure stay registered, and the ones after it are
 			// skipped.
 			ZLog.LogError("error AddMerchantItems");
-			ZLog.LogError(message);
+			ZLog.LogError(ex);
 		}
 		finally
 		{
@@ -2240,12 +2240,12 @@ internal class JotunnPatches
 				}
 			}));
 		}
-		catch (Exception message)
+		catch (Exception ex)
 		{
 			ZLog.LogError("vrp error AddDisableItems");
 			// The exception itself goes through ZLog.Log, not LogError, so its details appear at
 			// normal log level.
-			ZLog.Log(message);
+			ZLog.Log(ex);
 		}
 		finally
 		{
@@ -2937,10 +2937,10 @@ internal class JotunnPatches
 
 			ItemManager.Instance.AddItem(new CustomItem("vDalraro-Rp-irontower", "ShieldIronTower", ironTowerConfig));
 		}
-		catch (Exception message)
+		catch (Exception ex)
 		{
 			ZLog.LogError("error adding stone arrows and shields");
-			ZLog.LogError(message);
+			ZLog.LogError(ex);
 		}
 
 		try
